@@ -1,0 +1,67 @@
+using System;
+using OutlookStorage;
+
+namespace MSG2RTF
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            if (args.Length >= 2)
+            {
+                // Open the .msg
+                System.IO.Stream msgReadStream = System.IO.File.Open(args[0], System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                Message _msg = new Message(msgReadStream);
+
+                // Close .msg file
+                msgReadStream.Close();
+
+                // Create RTF file
+                System.IO.StreamWriter x = new System.IO.StreamWriter("body.rtf");
+                x.WriteLine(_msg.BodyRTF);
+                x.Close();
+
+                // Add Header to file
+                System.Windows.Forms.RichTextBox n = new System.Windows.Forms.RichTextBox();
+                n.Multiline = true;
+                n.LoadFile("body.rtf");
+
+                string _toAddr = _msg.To;
+                string _fromAddr = _msg.From;
+                string _subject = _msg.Subject;
+                string _sentDate = _msg.DateSent;
+
+                if (_toAddr.Substring(_toAddr.Length - 1, 1) == "\0")
+                    _toAddr = _toAddr.Substring(0, _toAddr.Length - 2);
+                if (_fromAddr.Substring(_fromAddr.Length - 1, 1) == "\0")
+                    _fromAddr = _fromAddr.Substring(0, _fromAddr.Length - 2);
+                if (_subject.Substring(_subject.Length - 1, 1) == "\0")
+                    _subject = _subject.Substring(0, _subject.Length - 2);
+                if (_sentDate.Substring(_sentDate.Length - 1, 1) == "\0")
+                    _sentDate = _sentDate.Substring(0, _sentDate.Length - 2);
+
+                string _header = "From: " + _fromAddr + "\nTo: " + _toAddr + "\nSubject: " + _subject + "\nDate: " + _sentDate;
+                System.Drawing.Font _headerFont = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Regular);
+                System.Drawing.Font _bodyFont = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Bold);
+                n.Text = _header + "\n\n" + n.Text;
+
+                n.SelectionStart = 0;
+                n.SelectionLength = _header.Length;
+                n.SelectionFont = _headerFont;
+                n.SelectionColor = System.Drawing.Color.Black;
+
+                n.SaveFile(args[1], System.Windows.Forms.RichTextBoxStreamType.RichText);
+
+                // Remove temporary file
+                if (System.IO.File.Exists("body.rtf"))
+                    System.IO.File.Delete("body.rtf");
+
+                _msg.Dispose();
+            }
+            else
+            {
+                Console.WriteLine("Usage: MSG2RTF.exe <msg_file> <output_file>");
+            }
+        }
+    }
+}
