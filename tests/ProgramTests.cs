@@ -43,4 +43,19 @@ public class ProgramTests
         Run("mail.msg");
         Assert.Equal("Usage: MSG2RTF.exe <msg_file> <output_file>", console.ToString().Trim());
     }
+
+    [Fact]
+    public void ConvertsMsgWithEmptyFieldsKeepingBodyFormatting()
+    {
+        string msg = Path.GetTempFileName(), rtf = Path.GetTempFileName();
+        using (Email email = new Email(new Sender("alice@example.com", "Alice"), ""))
+        {
+            email.BodyRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0 Figures are {\b attached}.\par}";
+            email.Save(msg);
+        }
+
+        Run(msg, rtf);
+
+        Assert.Contains("\\b attached", File.ReadAllText(rtf));
+    }
 }

@@ -31,19 +31,19 @@ namespace MSG2RTF
                 string _subject = _msg.Subject;
                 string _sentDate = _msg.DateSent;
 
-                if (_toAddr.Substring(_toAddr.Length - 1, 1) == "\0")
+                if (_toAddr.Length > 0 && _toAddr.Substring(_toAddr.Length - 1, 1) == "\0")
                     _toAddr = _toAddr.Substring(0, _toAddr.Length - 2);
-                if (_fromAddr.Substring(_fromAddr.Length - 1, 1) == "\0")
+                if (_fromAddr.Length > 0 && _fromAddr.Substring(_fromAddr.Length - 1, 1) == "\0")
                     _fromAddr = _fromAddr.Substring(0, _fromAddr.Length - 2);
-                if (_subject.Substring(_subject.Length - 1, 1) == "\0")
+                if (_subject.Length > 0 && _subject.Substring(_subject.Length - 1, 1) == "\0")
                     _subject = _subject.Substring(0, _subject.Length - 2);
-                if (_sentDate.Substring(_sentDate.Length - 1, 1) == "\0")
+                if (_sentDate.Length > 0 && _sentDate.Substring(_sentDate.Length - 1, 1) == "\0")
                     _sentDate = _sentDate.Substring(0, _sentDate.Length - 2);
 
                 string _header = "From: " + _fromAddr + "\nTo: " + _toAddr + "\nSubject: " + _subject + "\nDate: " + _sentDate;
                 System.Drawing.Font _headerFont = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Regular);
                 System.Drawing.Font _bodyFont = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Bold);
-                n.Text = _header + "\n\n" + n.Text;
+                n.SelectedText = _header + "\n\n";
 
                 n.SelectionStart = 0;
                 n.SelectionLength = _header.Length;
