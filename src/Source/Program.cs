@@ -17,14 +17,14 @@ namespace MSG2RTF
                 msgReadStream.Close();
 
                 // Create RTF file
-                System.IO.StreamWriter x = new System.IO.StreamWriter("body.rtf");
-                x.WriteLine(_msg.BodyRTF);
-                x.Close();
+                System.IO.StreamWriter bodyWriter = new System.IO.StreamWriter("body.rtf");
+                bodyWriter.WriteLine(_msg.BodyRTF);
+                bodyWriter.Close();
 
                 // Add Header to file
-                System.Windows.Forms.RichTextBox n = new System.Windows.Forms.RichTextBox();
-                n.Multiline = true;
-                n.LoadFile("body.rtf");
+                System.Windows.Forms.RichTextBox richTextBox = new System.Windows.Forms.RichTextBox();
+                richTextBox.Multiline = true;
+                richTextBox.LoadFile("body.rtf");
 
                 string _toAddr = _msg.To;
                 string _fromAddr = _msg.From;
@@ -43,14 +43,14 @@ namespace MSG2RTF
                 string _header = "From: " + _fromAddr + "\nTo: " + _toAddr + "\nSubject: " + _subject + "\nDate: " + _sentDate;
                 System.Drawing.Font _headerFont = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Regular);
                 System.Drawing.Font _bodyFont = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Bold);
-                n.SelectedText = _header + "\n\n";
+                richTextBox.SelectedText = _header + "\n\n";
 
-                n.SelectionStart = 0;
-                n.SelectionLength = _header.Length;
-                n.SelectionFont = _headerFont;
-                n.SelectionColor = System.Drawing.Color.Black;
+                richTextBox.SelectionStart = 0;
+                richTextBox.SelectionLength = _header.Length;
+                richTextBox.SelectionFont = _headerFont;
+                richTextBox.SelectionColor = System.Drawing.Color.Black;
 
-                n.SaveFile(args[1], System.Windows.Forms.RichTextBoxStreamType.RichText);
+                richTextBox.SaveFile(args[1], System.Windows.Forms.RichTextBoxStreamType.RichText);
 
                 // Remove temporary file
                 if (System.IO.File.Exists("body.rtf"))
